@@ -1,0 +1,8 @@
+namespace Torvotor.RedHands.Utils
+{
+    public enum Languages
+    {
+        English,
+        Polish
+    }
+}
