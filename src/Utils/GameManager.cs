@@ -34,8 +34,8 @@ namespace Torvotor.RedHands.Utils
 
         public void Awake()
         {
-            // A second GameManager leaves the instance unchanged but still runs the setup below
-            // and saves on destroy.
+            // A second GameManager leaves the instance unchanged but still runs the setup below;
+            // only the instance saves on destroy.
             if (_instance == null)
             {
                 _instance = this;
@@ -50,8 +50,10 @@ namespace Torvotor.RedHands.Utils
 
         public void OnDestroy()
         {
-            // Throws if Awake never ran, since _settings is only set there.
-            _settings.Save();
+            // Throws if Awake never ran, since _settings is only set there. A second GameManager's
+            // settings may be out of date, so it does not save over the instance's.
+            if (_instance == this)
+                _settings.Save();
         }
 
         private void InitPerformancesSettings()

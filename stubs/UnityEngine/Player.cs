@@ -44,7 +44,7 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        private static readonly string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".config", "unity3d", "prefs");
+        private static readonly string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, Environment.SpecialFolderOption.DoNotVerify), ".config", "unity3d", "prefs");
         private static Dictionary<string, string> prefs;
 
         private static Dictionary<string, string> Prefs
