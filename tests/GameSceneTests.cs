@@ -106,8 +106,11 @@ namespace Tests
             string first = attackFirst ? "I/AttackButton" : "Opponent/DodgeButton", second = attackFirst ? "Opponent/DodgeButton" : "I/AttackButton";
             Run("click " + Match + first, "wait 0.1", "click " + Match + second, "wait 1");
             Assert.True(Shown(Match + "I/AttackButton"));
-            Run("wait 1");
+            Assert.Equal(0, Find(Match + "I/Hand").transform.localScale.x);
+            Run("wait 1.5");
             Assert.True(Shown(Match + "I/DodgeButton") && Shown(Match + "Opponent/AttackButton"));
+            Assert.Equal(Vector3.one, Find(Match + "I/Hand").transform.localScale);
+            Assert.True(Get<Canvas>(Match + "Opponent/Hand").overrideSorting && !Get<Canvas>(Match + "I/Hand").overrideSorting);
             Assert.False(Shown(Match + "I/AttackButton"));
             Assert.Equal(("0", "0"), (TextOf(Match + "I/Score"), TextOf(Match + "Opponent/Score")));
         }

@@ -30,7 +30,7 @@ namespace Tests
         [ModuleInitializer]
         internal static void UseTestHome()
         {
-            Environment.SetEnvironmentVariable("HOME", Path.Combine(Path.GetTempPath(), "redhands-tests"));
+            Environment.SetEnvironmentVariable("HOME", Path.Combine(Path.GetTempPath(), "hand-slap-tests"));
         }
 
         protected GameTest()

@@ -131,7 +131,7 @@ namespace Tests
         [Fact]
         public void SettingsOutliveARun()
         {
-            string home = Path.Combine(Path.GetTempPath(), "redhands-run-" + Guid.NewGuid());
+            string home = Path.Combine(Path.GetTempPath(), "hand-slap-run-" + Guid.NewGuid());
             RunGame(home, "click " + Menu + "Settings\nclick " + Settings + "Sounds\nclick " + Settings + "SoundsEffects\nquit\n");
 
             string next = RunGame(home, "click " + Menu + "Settings\nshow\n");

@@ -139,11 +139,8 @@ namespace UnityEngine
                     field.SetValue(component, field.FieldType.IsArray ? Array.CreateInstance(field.FieldType.GetElementType(), 0) : Activator.CreateInstance(field.FieldType));
             }
             components.Add(component);
-            if (awake && component is Behaviour behaviour && !EngineHost.loading && !Root.isAsset && activeInHierarchy)
-            {
-                behaviour.awoken = true;
-                behaviour.Send("Awake");
-            }
+            if (awake)
+                EngineHost.Activate(this);
             return component;
         }
 
