@@ -31,9 +31,10 @@ namespace Torvotor.RedHands.Game
             endGame.AddEvents();
             endGame.Hide();
 
-            PopupController pausePopup = GetComponentInChildren<PauseGUI>(true).GetComponent<PopupController>();
-            pausePopup.GetComponent<PauseGUI>().AddEvents();
-            pausePopup.GetComponent<PauseGUI>().OnDisable = ShowPauseButton;
+            PauseGUI pause = GetComponentInChildren<PauseGUI>(true);
+            pause.AddEvents();
+            pause.OnDisable = ShowPauseButton;
+            PopupController pausePopup = pause.GetComponent<PopupController>();
             pauseButton = transform.Find("Canvas/PauseButton").gameObject;
             pauseButton.GetComponent<Button>().onClick.AddListener(() => { pausePopup.Show(); HideActionButtons(); });
 
