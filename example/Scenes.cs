@@ -13,8 +13,8 @@ using UnityEngine.UI;
 namespace Example
 {
     /// <summary>
-    /// Builds in code what the engine's editor would hold: the scenes, the prefabs and blank art
-    /// (shared/scenes.md), and registers them with the engine stand-in.
+    /// Builds in code what the engine's editor would hold: the scenes, the prefabs and blank art,
+    /// and registers them with the engine stand-in.
     /// </summary>
     public static class Scenes
     {

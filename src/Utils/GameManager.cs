@@ -50,8 +50,7 @@ namespace Torvotor.RedHands.Utils
 
         public void OnDestroy()
         {
-            // Throws if Awake never ran, since _settings is only set there. A second GameManager's
-            // settings may be out of date, so it does not save over the instance's.
+            // A second GameManager's settings may be out of date, so it does not save over the instance's.
             if (_instance == this)
                 _settings.Save();
         }

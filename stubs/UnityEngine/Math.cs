@@ -1,5 +1,5 @@
 // Stand-in for the engine (not the engine itself): vectors, colours, time and random numbers, written from
-// what the scripts call and shared/engine.md.
+// what the scripts call.
 namespace UnityEngine
 {
     public struct Vector2

@@ -1,5 +1,5 @@
 // Stand-in for the engine (not the engine itself): blank art, clips, animation and audio with no renderer
-// and no sound device, written from what the scripts call and shared/engine.md.
+// and no sound device, written from what the scripts call.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the engine (not the engine itself): objects, the hierarchy and component look-ups,
-// written from what the scripts call and shared/engine.md.
+// written from what the scripts call.
 using System;
 using System.Collections;
 using System.Collections.Generic;

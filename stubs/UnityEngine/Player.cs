@@ -1,5 +1,5 @@
 // Stand-in for the engine (not the engine itself): the player's services (application, log, saved prefs,
-// resources, input, camera, scene loading), written from what the scripts call and shared/engine.md.
+// resources, input, camera, scene loading), written from what the scripts call.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 // Stand-in for the engine (not the engine itself): UI components, events and clicks with no renderer,
-// written from what the scripts call and shared/engine.md.
+// written from what the scripts call.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
