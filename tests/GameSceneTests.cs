@@ -28,6 +28,8 @@ namespace Tests
             Assert.True(Shown(HandsPanel + "Done"));
             Assert.False(Shown(HandsPanel + "SkinPanel"));
             Assert.False(Get<Button>(HandI + "NextHandButton").interactable);
+            Get<PlayerHandContoller>(HandI).Reset();
+            Assert.True(Get<Button>(HandI + "Button").interactable);
         }
 
         [Fact]
@@ -113,6 +115,15 @@ namespace Tests
             Assert.True(Get<Canvas>(Match + "Opponent/Hand").overrideSorting && !Get<Canvas>(Match + "I/Hand").overrideSorting);
             Assert.False(Shown(Match + "I/AttackButton"));
             Assert.Equal(("0", "0"), (TextOf(Match + "I/Score"), TextOf(Match + "Opponent/Score")));
+
+            Transform line = Find(Game + "Line").transform;
+            Assert.Equal(180, line.eulerAngles.z);
+            SwapAnimationController swap = Get<SwapAnimationController>(Match + "SwapAnimation");
+            swap.SwapPlayers(false);
+            Run("wait 0.5");
+            swap.SwapPlayers(false);
+            Run("wait 1");
+            Assert.Equal(0, System.Math.IEEERemainder(line.eulerAngles.z, 360), 3);
         }
 
         [Fact]
@@ -145,7 +156,7 @@ namespace Tests
             Assert.False(Shown(Match + "EndGamePanel"));
             Run("wait 1");
             Assert.True(Shown(Match + "EndGamePanel"));
-            Assert.Equal((1f, 1f), (Find(Match + "EndGamePanel").transform.localScale.x, Find(Match + "EndGamePanel").transform.localScale.y));
+            Assert.Equal(Vector3.one, Find(Match + "EndGamePanel").transform.localScale);
             Assert.False(Shown(Match + "I") || Shown(Game + "PauseButton"));
 
             Run("click " + Match + "EndGamePanel/Restart");

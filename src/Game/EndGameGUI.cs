@@ -38,7 +38,7 @@ namespace Torvotor.RedHands.Game
             }
             else
             {
-                transform.localScale = Vector2.one;
+                transform.localScale = Vector3.one;
             }
             gameObject.SetActive(true);
         }

@@ -41,8 +41,7 @@ namespace Torvotor.RedHands.Game
             _hand = null;
             NextButton.interactable = true;
             PrevButton.interactable = true;
-            // Choose is shown again here, but its interactable flag from DisableButtons is not
-            // restored.
+            ChooseButton.interactable = true;
             ChooseButton.gameObject.SetActive(true);
             handPanel.Reset();
         }

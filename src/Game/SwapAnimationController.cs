@@ -75,9 +75,9 @@ namespace Torvotor.RedHands.Game
         private IEnumerator Rotate()
         {
             float startAngle = transform.eulerAngles.z;
-            // The +180 is added to the current angle, so each swap turns half a turn from where
-            // the last one stopped.
-            float targetAngle = startAngle + 180;
+            // Turns on to 180 when the attacker was on the bottom, else to 360 (0), so a swap that
+            // cuts another short still ends level.
+            float targetAngle = attackerOnBottom ? 180 : 360;
 
             float ElapsedTime = 0.0f;
             float TotalTime = .7f;
@@ -85,8 +85,8 @@ namespace Torvotor.RedHands.Game
             while (ElapsedTime < TotalTime)
             {
                 ElapsedTime += Time.deltaTime;
-                // Modulo keeps z within 0 to 360 when the angles run past a full turn, e.g.
-                // 270→450 ends at 90.
+                // Modulo keeps z within 0 to 360 when the angles reach a full turn, e.g.
+                // 180→360 ends at 0.
                 float rotateZ = (Mathf.Lerp(startAngle, targetAngle, ElapsedTime / TotalTime)) % 360;
                 Vector3 rotation = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, rotateZ);
                 transform.eulerAngles = rotation;

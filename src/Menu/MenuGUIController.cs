@@ -36,8 +36,8 @@ namespace Torvotor.RedHands.Menu
             if (afterAppStart)
             {
                 afterAppStart = false;
-                // Init is deferred until the splash-screen ad flow calls back, so Update must not
-                // run before then or SettingsPopup is still null.
+                // Init is deferred until the splash-screen ad flow calls back; until then
+                // SettingsPopup is null and Update ignores Escape.
                 AdsManager.Instance.SplashScreenInit(Init, 0f, false, 30f);
             }
             else
@@ -58,6 +58,7 @@ namespace Torvotor.RedHands.Menu
             if(settingsActive)
             {
                 SettingsPopup.Show();
+                DisableButtons();
             }
         }
 
@@ -65,7 +66,7 @@ namespace Torvotor.RedHands.Menu
         {
             // Escape closes the topmost open popup first (settings, then exit) and only opens the
             // exit popup when none is open.
-            if (Input.GetKeyDown(KeyCode.Escape))
+            if (SettingsPopup != null && Input.GetKeyDown(KeyCode.Escape))
             {
                 if(SettingsPopup.IsActive)
                 {

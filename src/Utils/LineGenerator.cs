@@ -19,6 +19,7 @@ namespace Torvotor.RedHands.Utils
             GameObject startDot = Instantiate(prefab);
             startDot.transform.SetParent(transform);
             startDot.transform.localScale = Vector3.one;
+            startDot.transform.localPosition = Vector3.zero;
 
             float distance = width + Constants.DOT_SPACE;
             Vector3 translate = Vector3.zero;
