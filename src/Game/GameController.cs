@@ -275,7 +275,7 @@ namespace Torvotor.RedHands.Game
             StopShake();
             Defender.PlayHideAnimation();
             Attacker.PlayHideAnimation();
-            yield return new WaitForSeconds(0.4f);
+            yield return new WaitForSeconds(Constants.HIDE_HAND_ANIMAITION_DURATION);
             swapAnimationController.SwapPlayers(attacker == PlayerType.I);
             yield return new WaitForSeconds(0.9f);
             // Flipped only after the 0.4 s hide and 0.9 s swap, 1.3 s in all. Until then, Attacker

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using Torvotor.RedHands.Game.Helpers;
+using Torvotor.RedHands.Utils;
 
 namespace Torvotor.RedHands.Game
 {
@@ -169,7 +170,7 @@ namespace Torvotor.RedHands.Game
             SetScore(score);
             // Reaching 10 points ends the game; the GameController must be a parent of this
             // object.
-            if (score >= 10)
+            if (score >= Constants.HIT_TO_WIN)
             {
                 transform.GetComponentInParent<GameController>().Win(this);
             }

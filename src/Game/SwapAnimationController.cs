@@ -46,7 +46,7 @@ namespace Torvotor.RedHands.Game
         private IEnumerator FadeIn()
         {
             float ElapsedTime = 0.0f;
-            float TotalTime = .1f;
+            float TotalTime = Constants.FADE_DURATION;
 
             while (ElapsedTime < TotalTime)
             {
@@ -60,7 +60,7 @@ namespace Torvotor.RedHands.Game
         private IEnumerator FadeOut()
         {
             float ElapsedTime = 0.0f;
-            float TotalTime = .1f;
+            float TotalTime = Constants.FADE_DURATION;
 
             while (ElapsedTime < TotalTime)
             {
@@ -80,7 +80,7 @@ namespace Torvotor.RedHands.Game
             float targetAngle = attackerOnBottom ? 180 : 360;
 
             float ElapsedTime = 0.0f;
-            float TotalTime = .7f;
+            float TotalTime = Constants.SWAP_DURATION;
 
             while (ElapsedTime < TotalTime)
             {
