@@ -17,7 +17,7 @@ namespace Torvotor.RedHands.Game
         {
             // Relies on the hierarchy order of at least four child Buttons: indices 0 and 2
             // restart, 1 and 3 exit. Fewer than four throws.
-            System.Collections.Generic.List<Button> buttons =new System.Collections.Generic.List<Button>( this.GetComponentsInChildren<Button>());
+            Button[] buttons = GetComponentsInChildren<Button>();
             buttons[0].onClick.AddListener(RestartClick);
             buttons[1].onClick.AddListener(ExitClick);
             buttons[2].onClick.AddListener(RestartClick);
